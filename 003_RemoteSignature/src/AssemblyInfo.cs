@@ -1,0 +1,6 @@
+namespace RemoteSignature
+{
+    internal class AssemblyInfo
+    {
+    }
+}
