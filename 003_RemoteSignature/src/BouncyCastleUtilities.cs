@@ -41,13 +41,13 @@ namespace RemoteSignature
             store.SetKeyEntry(alias, new AsymmetricKeyEntry(key.Key), new[] { cert });
             using (var source = new MemoryStream())
             {
-                // Saved with a null password, so the X509Certificate2 constructor below loads it
-                // without one.
-                store.Save(source, null, new SecureRandom());
+                // Saved with an empty password, not a null one: Mono cannot load a store saved
+                // without a password, and the constructor below loads it with "".
+                store.Save(source, new char[0], new SecureRandom());
 
                 // 変換して作成したstoreDataをバイトに変換
                 source.Seek(0, SeekOrigin.Begin);
-                var authority = new X509Certificate2(source.ToArray()); // CSP有りの特殊な作り方
+                var authority = new X509Certificate2(source.ToArray(), ""); // CSP有りの特殊な作り方
                 return authority;
             }
         }
