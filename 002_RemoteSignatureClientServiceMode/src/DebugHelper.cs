@@ -31,8 +31,18 @@ public class DebugHelper
         _clientFactory = clientFactory;
     }
 
+    /// <summary>
+    /// Starts every probe against the signing server in the background and returns at once.
+    /// </summary>
     public void Log()
     {
+        _uri = new Uri(_config.Api.Uri);
+        _echotimeUri = new Uri(_uri, "v1/EchoTime");
+        NsLookupLog();
+        NetStatLog();
+        TcpListenerLog();
+        TraceRouteLog();
+        EchoTimeLog();
     }
 
     /// <summary>

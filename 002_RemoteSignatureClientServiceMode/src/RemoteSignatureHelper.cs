@@ -140,4 +140,11 @@ public class RemoteSignatureHelper
         var configuration = new RemoteSignatureConfiguration(_uri, cert, _proxy);
         return new SignatureDispensingFacade(configuration);
     }
+
+    public SignatureDocumentFacade CreateDocumentFacade(string institutionCode)
+    {
+        var cert = GetCert(institutionCode);
+        var configuration = new RemoteSignatureConfiguration(_uri, cert, _proxy);
+        return new SignatureDocumentFacade(configuration);
+    }
 }

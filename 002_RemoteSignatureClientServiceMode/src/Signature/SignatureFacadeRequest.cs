@@ -33,3 +33,16 @@ public class PrescriptionSignRequest
     /// </summary>
     public string CsvData { get; set; }
 }
+
+public class DocumentSignRequest
+{
+    /// <summary>
+    /// 署名用トークン
+    /// </summary>
+    public string Token { get; set; }
+
+    /// <summary>
+    /// 署名対象の文書情報JSONデータ
+    /// </summary>
+    public string JsonData { get; set; }
+}
