@@ -196,25 +196,34 @@ namespace ExamplePublisherClient.Tests
         }
 
         [Fact]
-        public void SaveKeepsTheEditedSettings()
+        public void SavedSettingsAreKeptAndTheOthersStay()
         {
-            var model = new PublisherModel();
-            model.Initialize();
-            var before = model.DispensingCsv;
+            var settings = Settings.Default;
+            var (doctorId, dispensingCsv) = (settings.DoctorId, settings.DispensingCsv);
             try
             {
+                // As the menu saves the keys on close.
+                settings.DoctorId = "D-saved";
+                settings.Save();
+                settings.Reload();
+                Assert.Equal("D-saved", settings.DoctorId);
+                Assert.Equal("http://127.0.0.1:5000/", settings.SignApiUri);
+
+                // As the publisher screen saves on close.
+                var model = new PublisherModel();
+                model.Initialize();
                 model.DispensingCsv = "11,saved";
                 model.Save();
-                Settings.Default.Reload();
-
+                settings.Reload();
                 var reloaded = new PublisherModel();
                 reloaded.Initialize();
                 Assert.Equal("11,saved", reloaded.DispensingCsv);
             }
             finally
             {
-                Settings.Default.DispensingCsv = before;
-                Settings.Default.Save();
+                settings.DoctorId = doctorId;
+                settings.DispensingCsv = dispensingCsv;
+                settings.Save();
             }
         }
     }

@@ -9,6 +9,21 @@ namespace ExamplePublisherClient.Properties
     {
         public static Settings Default { get; } = (Settings)Synchronized(new Settings());
 
+        /// <summary>
+        /// Mono saves a user setting that was not set in this run as empty, so each is set again first.
+        /// </summary>
+        public override void Save()
+        {
+            foreach (SettingsProperty property in Properties)
+            {
+                if (property.Attributes[typeof(UserScopedSettingAttribute)] != null)
+                {
+                    this[property.Name] = this[property.Name];
+                }
+            }
+            base.Save();
+        }
+
         [UserScopedSetting]
         [DefaultSettingValue("")]
         public string DoctorId
