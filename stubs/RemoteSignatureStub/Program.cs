@@ -88,8 +88,8 @@ SignResponse? CheckToken(string? token)
     try
     {
         var parts = token!.Split('.');
-        var expected = HMACSHA256.HashData(tokenKey, Encoding.ASCII.GetBytes(parts[0] + "." + parts[1]));
-        if (parts.Length == 3 && CryptographicOperations.FixedTimeEquals(Base64Url.DecodeFromChars(parts[2]), expected))
+        if (parts.Length == 3 && CryptographicOperations.FixedTimeEquals(Base64Url.DecodeFromChars(parts[2]),
+                HMACSHA256.HashData(tokenKey, Encoding.ASCII.GetBytes(parts[0] + "." + parts[1]))))
         {
             var exp = JsonDocument.Parse(Base64Url.DecodeFromChars(parts[1])).RootElement.GetProperty("exp").GetInt64();
             return exp > DateTimeOffset.UtcNow.ToUnixTimeSeconds() ? null : new SignResponse("2", "トークンの有効期限が切れています。", null);
