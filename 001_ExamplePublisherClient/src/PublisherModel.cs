@@ -186,7 +186,7 @@ namespace ExamplePublisherClient
             var argsFixed = args
                 .Replace("{uri}", uri)
                 .Replace("{secondarycert-id}",
-                    new string(SecondaryCertId.Where(c => !Path.GetInvalidFileNameChars().Contains(c)).ToArray()));
+                    new string((SecondaryCertId ?? string.Empty).Where(c => !Path.GetInvalidFileNameChars().Contains(c)).ToArray()));
 
             var startInfo = new ProcessStartInfo()
             {
@@ -202,7 +202,7 @@ namespace ExamplePublisherClient
             var startInfo = new ProcessStartInfo()
             {
                 FileName = Properties.Settings.Default.Browser,
-                Arguments = path,
+                Arguments = "\"" + path + "\"",
             };
 
             Process.Start(startInfo);
@@ -421,7 +421,8 @@ namespace ExamplePublisherClient
             var document = new XmlDocument();
             document.Load(path);
 
-            XmlSchema xsd = XmlSchema.Read(new XmlTextReader(this.GetXmlSchemaPath(document)), null);
+            using var reader = new XmlTextReader(this.GetXmlSchemaPath(document));
+            XmlSchema xsd = XmlSchema.Read(reader, null);
 
             XmlSchemaSet schemaSet = new XmlSchemaSet();
             schemaSet.Add(xsd);

@@ -365,7 +365,6 @@ namespace ExamplePublisherClient
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
-                throw;
             }
 
         }
@@ -514,7 +513,6 @@ namespace ExamplePublisherClient
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
-                throw;
             }
 
         }

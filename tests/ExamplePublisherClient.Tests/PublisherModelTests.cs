@@ -79,6 +79,11 @@ namespace ExamplePublisherClient.Tests
                 try { model.FillToken(); return false; }
                 catch (Exception ex) when (ex.Message == "Token Not Found.") { return true; }
             }));
+
+            // With no key set the login page still opens.
+            var noKey = new PublisherModel();
+            noKey.Initialize();
+            noKey.LaunchAuthBrowser("auth/login");
         }
 
         [Fact]
