@@ -1,6 +1,7 @@
 using System.Net;
 using System.Net.Http.Json;
 using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.DependencyInjection;
 using RemoteSignature.Extensions;
 using RemoteSignatureClientService.Models.Signature;
 using Xunit;
@@ -81,6 +82,8 @@ public class ServiceTests : IClassFixture<WebApplicationFactory<RemoteSignatureC
         Assert.False(other.IsSuccess);
         Assert.Null(other.StatusCode);
         Assert.Equal("証明書が見つかりません。医療機関コード：2717654321", other.StatusMessage);
+        // The diagnostics' client is made without a default certificate too.
+        Assert.NotNull(factory.Services.GetRequiredService<IHttpClientFactory>().CreateClient("signed"));
     }
 
     [Fact]

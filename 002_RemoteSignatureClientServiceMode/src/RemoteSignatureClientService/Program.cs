@@ -60,12 +60,15 @@ public class Program
                     ClientCertificateOptions = ClientCertificateOption.Manual,
                 };
 
-                var certPath = config.Api.ClientCertificate.Path;
-                var password = config.Api.ClientCertificate.Password;
+                var certPath = config.Api.ClientCertificate?.Path;
+                var password = config.Api.ClientCertificate?.Password;
                 // Loaded when the handler is built, so a wrong path or password fails at the first
-                // client creation, not at startup.
-                var cert = new X509Certificate2(certPath, password);
-                handler.ClientCertificates.Add(cert);
+                // client creation, not at startup. Without a default certificate none is sent.
+                if (!string.IsNullOrWhiteSpace(certPath))
+                {
+                    var cert = new X509Certificate2(certPath, password);
+                    handler.ClientCertificates.Add(cert);
+                }
 
                 // The proxy is applied only when a URL is set; credentials are added only when a
                 // user is also set.
