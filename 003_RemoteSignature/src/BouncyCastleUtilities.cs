@@ -31,9 +31,9 @@ namespace RemoteSignature
                 store.Load(buffer, password.ToPlainString().ToCharArray());
             }
 
-            // Only the first alias is used. An empty store makes First throw
-            // InvalidOperationException.
-            string alias = store.Aliases.Cast<string>().First();
+            // Only the first alias that holds a key is used; chain certificates are skipped. A
+            // store without a key makes First throw InvalidOperationException.
+            string alias = store.Aliases.Cast<string>().First(store.IsKeyEntry);
             var cert = store.GetCertificate(alias);
             var key = store.GetKey(alias);
 

@@ -121,10 +121,10 @@ namespace RemoteSignature
         {
             var dispnsingElement = _doc.SelectSingleNode("//Dispensing[@id=\"Dispensing\"]");
 
-            XmlNode reference = dispnsingElement.SelectSingleNode("/ReferencePrescription");
+            XmlNode reference = dispnsingElement.SelectSingleNode("ReferencePrescription");
             if (reference != null)
             {
-                reference.RemoveAll();
+                reference.ParentNode.RemoveChild(reference);
             }
 
             XmlNodeList prescritionElements = prescritionDocument.GetElementsByTagName("Prescription");
@@ -150,11 +150,11 @@ namespace RemoteSignature
         internal void SetDispensingSign(string signedXml)
         {
             XmlNode sign = _doc.SelectSingleNode("/Document/Dispensing")
-                .SelectSingleNode("/DispensingSign");
+                .SelectSingleNode("../DispensingSign");
 
             if (sign != null)
             {
-                sign.RemoveAll();
+                sign.ParentNode.RemoveChild(sign);
             }
 
             var signDocument = new XmlDocument();

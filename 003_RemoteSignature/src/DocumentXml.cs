@@ -94,11 +94,11 @@ namespace RemoteSignature
         {
             var document = _doc.SelectSingleNode("/Document");
 
-            XmlNode sign = document.SelectSingleNode("/FHIRDocumentSign");
+            XmlNode sign = document.SelectSingleNode("FHIRDocumentSign");
 
             if (sign != null)
             {
-                sign.RemoveAll();
+                sign.ParentNode.RemoveChild(sign);
             }
 
             var signDocument = new XmlDocument();

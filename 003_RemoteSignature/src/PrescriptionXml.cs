@@ -109,11 +109,11 @@ namespace RemoteSignature
         {
             var prescrption = _doc.SelectSingleNode("/Document/Prescription");
 
-            XmlNode sign = prescrption.SelectSingleNode("/PrescriptionSign");
+            XmlNode sign = prescrption.SelectSingleNode("PrescriptionSign");
 
             if (sign != null)
             {
-                sign.RemoveAll();
+                sign.ParentNode.RemoveChild(sign);
             }
 
             var signDocument = new XmlDocument();

@@ -1,4 +1,7 @@
 using System.Security;
+using System.Security.Cryptography;
+using System.Security.Cryptography.Pkcs;
+using System.Security.Cryptography.X509Certificates;
 using Xunit;
 
 namespace RemoteSignature.Tests;
@@ -7,7 +10,7 @@ public class FacadeTests
 {
     private static readonly RemoteSignatureConfiguration Configuration = new(Stub.Uri, TakeClientCertificate());
 
-    private static System.Security.Cryptography.X509Certificates.X509Certificate2 TakeClientCertificate()
+    private static X509Certificate2 TakeClientCertificate()
     {
         var password = new SecureString();
         foreach (var c in "password")
@@ -57,6 +60,32 @@ public class FacadeTests
         Assert.True(xml.SignStatus.IsSuccess);
         Assert.Equal(new[] { true }, Stub.CheckSignatures(xml.ToXml()));
         Assert.Equal(Stub.Data("document.json"), new DocumentXml(xml.ToXml()).DocumentData);
+    }
+
+    [Fact]
+    public void ClientCertificate_IsTakenWithItsKey_WhenAChainCertificateComesFirst()
+    {
+        var now = DateTimeOffset.UtcNow;
+        using var rsa = RSA.Create(2048);
+        using var ca = new CertificateRequest("CN=Test CA", rsa, HashAlgorithmName.SHA256, RSASignaturePadding.Pkcs1).CreateSelfSigned(now, now.AddDays(1));
+        using var client = X509CertificateLoader.LoadPkcs12FromFile("client.p12", "password", X509KeyStorageFlags.Exportable);
+        // The chain certificate carries a friendly name (BMPString "CA"), so it has its own alias
+        // and, stored first, comes first among the aliases.
+        var certificates = new Pkcs12SafeContents();
+        certificates.AddCertificate(ca).Attributes.Add(new AsnEncodedData("1.2.840.113549.1.9.20", new byte[] { 0x1E, 4, 0, (byte)'C', 0, (byte)'A' }));
+        var keyId = new Pkcs9LocalKeyId(new byte[] { 1 });
+        certificates.AddCertificate(client).Attributes.Add(keyId);
+        var keys = new Pkcs12SafeContents();
+        keys.AddShroudedKey(client.GetRSAPrivateKey()!, "password", new PbeParameters(PbeEncryptionAlgorithm.Aes256Cbc, HashAlgorithmName.SHA256, 2048)).Attributes.Add(keyId);
+        var builder = new Pkcs12Builder();
+        builder.AddSafeContentsUnencrypted(certificates);
+        builder.AddSafeContentsUnencrypted(keys);
+        builder.SealWithMac("password", HashAlgorithmName.SHA256, 2048);
+
+        var taken = CertificateStore.TakeCertificate(builder.Encode(), new System.Net.NetworkCredential("", "password").SecurePassword);
+
+        Assert.Equal(client.Thumbprint, taken.Thumbprint);
+        Assert.True(taken.HasPrivateKey);
     }
 
     [Fact]
