@@ -171,7 +171,7 @@ namespace ExamplePublisherClient
 
         public void LaunchAuthBrowser(string page)
         {
-            var authUri = new Uri(new Uri(ClientAdapterUri)?.ToString() + page);
+            var authUri = new Uri(new Uri(ClientAdapterUri).ToString() + page);
             var builder = new UriBuilder(authUri);
             builder.Query = "secondarycert-id=" + Uri.EscapeDataString(SecondaryCertId ?? string.Empty);
             this.StartUrl(builder.ToString());
@@ -348,13 +348,11 @@ namespace ExamplePublisherClient
             {
                 prescriptionXml = Convert.ToBase64String(File.ReadAllBytes(PrescriptionPath));
             }
-            var param = new JObject(
+            return new JObject(
                 new JProperty("token", CurrentToken.Original),
                 new JProperty("csvData", ToBase64(DispensingCsv)),
                 new JProperty("prescriptionXml", prescriptionXml)
             );
-
-            return param;
         }
 
         private string ToBase64(string value)
@@ -367,13 +365,11 @@ namespace ExamplePublisherClient
             CertificateStore store = new CertificateStore(path);
 
             var securePassword = new SecureString();
-            foreach (var c in password.ToArray())
+            foreach (var c in password)
             {
                 securePassword.AppendChar(c);
             }
-            var clientCertificate = store.TakeCertificate(securePassword);
-
-            return clientCertificate;
+            return store.TakeCertificate(securePassword);
         }
 
         public IEnumerable<SignVerifyResult> VerifySingedXml(string path)

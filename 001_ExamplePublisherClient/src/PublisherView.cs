@@ -79,7 +79,7 @@ namespace ExamplePublisherClient
             // Whitespace-only input counts as no token.
             if (string.IsNullOrEmpty(TokenText.Text.Trim()))
             {
-                _model.CurrentToken = RemoteSignature.Token.Empty;
+                _model.CurrentToken = Token.Empty;
                 return;
             }
 
@@ -95,7 +95,7 @@ namespace ExamplePublisherClient
             }
             catch (Exception)
             {
-                _model.CurrentToken = RemoteSignature.Token.Empty;
+                _model.CurrentToken = Token.Empty;
                 MessageBox.Show("Token形式が不正です。");
                 return;
             }
@@ -569,12 +569,12 @@ namespace ExamplePublisherClient
 
                 // The signature is produced before the save dialog opens. If the user cancels the
                 // dialog, the signed bytes are dropped and nothing is written.
-                var stream = signAction();
+                var signedXml = signAction();
 
                 var path = GetSaveFile(prefix);
                 if (path == null) return;
 
-                File.WriteAllBytes(path, stream);
+                File.WriteAllBytes(path, signedXml);
 
                 // The launch checkbox is chosen by the current model Type, not by which sign
                 // button was pressed. Any Type other than Dispensing or Document uses the
@@ -733,15 +733,15 @@ namespace ExamplePublisherClient
             {
                 var data = new DispensingXml(File.ReadAllText(filePath));
 
-                var prescriptionData = data.DispensingData;
+                var dispensingData = data.DispensingData;
 
-                if (string.IsNullOrEmpty(prescriptionData))
+                if (string.IsNullOrEmpty(dispensingData))
                 {
                     MessageBox.Show("データが見つかりません。調剤データ");
                 }
                 else
                 {
-                    MessageBox.Show(prescriptionData);
+                    MessageBox.Show(dispensingData);
                 }
             }
             catch (Exception ex)
@@ -764,9 +764,9 @@ namespace ExamplePublisherClient
             {
                 var data = new DocumentXml(File.ReadAllText(filePath));
 
-                var prescriptionData = data.DocumentData;
+                var documentData = data.DocumentData;
 
-                if (string.IsNullOrEmpty(prescriptionData))
+                if (string.IsNullOrEmpty(documentData))
                 {
                     MessageBox.Show("データが見つかりません。");
                 }
@@ -779,7 +779,7 @@ namespace ExamplePublisherClient
                     var textBox = new TextBox
                     {
                         Multiline = true,
-                        Text = prescriptionData.Replace("\r\n", "\n").Replace("\n", "\r\n"),
+                        Text = documentData.Replace("\r\n", "\n").Replace("\n", "\r\n"),
                         Dock = DockStyle.Fill,
                         ReadOnly = true,
                         ScrollBars = ScrollBars.Both
