@@ -60,7 +60,7 @@ public class DebugHelper
             }
             catch (Exception ex)
             {
-                _logger.LogDebug(ex, $"NsLookup:");
+                _logger.LogDebug(ex, "NsLookup:");
             }
         });
     }
@@ -99,7 +99,7 @@ public class DebugHelper
             }
             catch (Exception ex)
             {
-                _logger.LogDebug(ex, $"NetStat:");
+                _logger.LogDebug(ex, "NetStat:");
             }
         });
     }
@@ -109,7 +109,7 @@ public class DebugHelper
         var startInfo = new ProcessStartInfo
         {
             FileName = "netstat",
-            Arguments = $"-anio",
+            Arguments = "-anio",
             UseShellExecute = false,
             CreateNoWindow = true,
             RedirectStandardOutput = true,
@@ -135,7 +135,7 @@ public class DebugHelper
             }
             catch (Exception ex)
             {
-                _logger.LogDebug(ex, $"TcpListener:");
+                _logger.LogDebug(ex, "TcpListener:");
             }
         });
     }
@@ -161,7 +161,7 @@ public class DebugHelper
             }
             catch (Exception ex)
             {
-                _logger.LogDebug(ex, $"TraceRoute:");
+                _logger.LogDebug(ex, "TraceRoute:");
             }
         });
     }
@@ -216,7 +216,7 @@ public class DebugHelper
             }
             catch (Exception ex)
             {
-                _logger.LogDebug(ex, $"EchoTime:");
+                _logger.LogDebug(ex, "EchoTime:");
             }
         });
     }
