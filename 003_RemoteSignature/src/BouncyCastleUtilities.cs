@@ -47,8 +47,7 @@ namespace RemoteSignature
 
                 // 変換して作成したstoreDataをバイトに変換
                 source.Seek(0, SeekOrigin.Begin);
-                var authority = new X509Certificate2(source.ToArray(), ""); // CSP有りの特殊な作り方
-                return authority;
+                return new X509Certificate2(source.ToArray(), ""); // CSP有りの特殊な作り方
             }
         }
     }

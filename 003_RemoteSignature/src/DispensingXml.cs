@@ -78,7 +78,7 @@ namespace RemoteSignature
 
             if (dispensingDocument == null)
             {
-                throw new System.Xml.Schema.XmlSchemaException("ベースとなるXMLが不正です。");
+                throw new XmlSchemaException("ベースとなるXMLが不正です。");
             }
 
             // Expects Base64 text. Setting InnerText replaces every child of DispensingDocument.

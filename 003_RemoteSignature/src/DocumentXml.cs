@@ -60,7 +60,7 @@ namespace RemoteSignature
 
             if (documentDocument == null)
             {
-                throw new System.Xml.Schema.XmlSchemaException("ベースとなるXMLが不正です。");
+                throw new XmlSchemaException("ベースとなるXMLが不正です。");
             }
 
             // Expects Base64 text. Any existing content of FHIRDocument is replaced.

@@ -75,7 +75,7 @@ namespace RemoteSignature
 
             if (prescriptionDocument == null)
             {
-                throw new System.Xml.Schema.XmlSchemaException("ベースとなるXMLが不正です。");
+                throw new XmlSchemaException("ベースとなるXMLが不正です。");
             }
 
             // Expects Base64 text. Any existing content of PrescriptionDocument is replaced.
