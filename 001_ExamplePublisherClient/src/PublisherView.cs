@@ -159,7 +159,7 @@ namespace ExamplePublisherClient
         /// Any Type outside the three defined values throws, and the exception comes out of the
         /// property-changed handler.
         /// </summary>
-        private string GetTitle(PublisherModel.TypePublisher type) => _model.Type switch
+        private string GetTitle(PublisherModel.TypePublisher type) => type switch
         {
             PublisherModel.TypePublisher.Prescribe => "処方指示",
             PublisherModel.TypePublisher.Dispensing => "調剤済",
